@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+
+namespace Renlelor.Academy.Programs
+{
+    public class ProgramEditorBehaviour : MonoBehaviour
+    {
+        public GameObject btnPlay;
+        public GameObject btnStop;
+
+        void Start()
+        {
+            ProgramManager.ProgramStarted += Controller_ProgramStarted;
+            ProgramManager.ProgramStoped += Controller_ProgramStoped;
+        }
+
+        private void Controller_ProgramStarted(object sender, EventArgs e)
+        {
+            this.btnPlay.SetActive(false);
+            this.btnStop.SetActive(true);
+        }
+
+        private void Controller_ProgramStoped(object sender, EventArgs e)
+        {
+            this.btnPlay.SetActive(true);
+            this.btnStop.SetActive(false);
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+
+        }
+
+        void OnDestroy()
+        {
+            ProgramManager.ProgramStarted -= Controller_ProgramStarted;
+            ProgramManager.ProgramStoped -= Controller_ProgramStoped;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace Renlelor.Town.Programs
+{
+    /// <summary>
+    /// The inspector values are copied to the command once, in Start.
+    /// </summary>
+    public class FireCommandUI : CommandUI
+    {
+        public GameObject shell;
+        public int Force = 100;
+
+        protected override void Start()
+        {
+            base.Start();
+            command = new FireCommand();
+            var fireCommand = command as FireCommand;
+            fireCommand.Shell = shell;
+            fireCommand.Force = Force;
+        }
+    }
+}

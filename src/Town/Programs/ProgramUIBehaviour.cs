@@ -1,0 +1,80 @@
+using Aquaivy.Unity;
+using System;
+using UnityEngine;
+using Renlelor.Academy.Programs;
+using Renlelor.Common;
+
+namespace Renlelor.Town.Programs
+{
+    public class ProgramUIBehaviour : TaskMonoBehaviour
+    {
+        public static ProgramUIBehaviour Instance;
+
+        public CanvasGroup codeCanvasGroup;
+        public CanvasGroup commandCanvasGroup;
+
+        [UnityEngine.SerializeField]
+        private UnityEngine.GameObject editor;
+
+        protected override void Start()
+        {
+            base.Start();
+            Instance = this;
+            ProgramManager.ProgramStarted += ProgramController_ProgramStarted;
+            ProgramManager.ProgramStoped += ProgramController_ProgramStoped;
+        }
+
+        private void ProgramController_ProgramStarted(object sender, EventArgs e)
+        {
+            codeCanvasGroup.interactable = false;
+
+            var from = 1f;
+            var to = 0f;
+            AddTween = TweenLite.To(from, to, 50f,
+            Quadratic.EaseIn,
+            v =>
+            {
+                codeCanvasGroup.alpha = v;
+                commandCanvasGroup.alpha = v;
+            },
+            () =>
+            {
+            });
+        }
+
+        private void ProgramController_ProgramStoped(object sender, EventArgs e)
+        {
+            codeCanvasGroup.interactable = true;
+
+            var from = 0f;
+            var to = 1f;
+            AddTween = TweenLite.To(from, to, 50f,
+            Quadratic.EaseIn,
+            v =>
+            {
+                codeCanvasGroup.alpha = v;
+                commandCanvasGroup.alpha = v;
+            },
+            () =>
+            {
+            });
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            ProgramManager.ProgramStarted -= ProgramController_ProgramStarted;
+            ProgramManager.ProgramStoped -= ProgramController_ProgramStoped;
+        }
+
+        public void ShowEditor()
+        {
+            editor?.SetActive(true);
+        }
+
+        public void HideEditor()
+        {
+            editor?.SetActive(false);
+        }
+    }
+}
