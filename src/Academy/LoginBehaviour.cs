@@ -73,7 +73,7 @@ namespace Renlelor.Academy
             WebService.Login(new LoginRequestData { PhoneNumber = local.PhoneNumber, Token = local.Token },
                 response =>
                 {
-                    if (response.Result == LoginResult.LoginSuccess)
+                    if (response.Result == LoginResult.Success)
                     {
                         UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(SceneName.Main);
                     }

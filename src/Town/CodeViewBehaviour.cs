@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Renlelor.Common;
+using Renlelor.Town.Programs;
 using System.Linq;
 
 namespace Renlelor.Town

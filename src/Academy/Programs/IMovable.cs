@@ -1,4 +1,3 @@
-using Renlelor.Academy.Block;
 
 namespace Renlelor.Academy.Programs
 {

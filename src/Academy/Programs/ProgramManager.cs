@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Renlelor.Town;
 using Renlelor.Town.Programs;
 
 namespace Renlelor.Academy.Programs

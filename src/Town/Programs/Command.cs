@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Aquaivy.Unity;
 using UnityEngine;
-using UnityEngine.Rendering;
 using Newtonsoft.Json;
 using Aquaivy.Core.Common;
 

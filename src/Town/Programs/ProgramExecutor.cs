@@ -6,9 +6,6 @@ using Aquaivy.Unity;
 
 namespace Renlelor.Town.Programs
 {
-    public enum ExecutingState : int { Executing = 1, Completed = 2 };
-    public enum ResultType : int { Default, True, False };
-
     /// <summary>
     /// Runs the program in the Code on this object, one command list after another, and raises
     /// programEnd when the run stops.
@@ -48,7 +45,7 @@ namespace Renlelor.Town.Programs
             isCommandExecuting = false;
             if (coroutineProgram != null)
             {
-                StopCoroutine(coroutineProgram);
+                GameManager.Instance.StopCoroutine(coroutineProgram);
                 coroutineProgram = null;
             }
             StopExecuteCommands();
@@ -59,6 +56,7 @@ namespace Renlelor.Town.Programs
 
         void StopExecuteCommands()
         {
+            Code.ForEach((c) => c.StopExecuteCommand());
         }
 
         void Update()

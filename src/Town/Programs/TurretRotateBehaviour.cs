@@ -1,7 +1,6 @@
 using UnityEngine;
 using Aquaivy.Unity;
 using Renlelor.Common;
-using UnityEngine.Profiling;
 
 namespace Renlelor.Town.Programs
 {

@@ -1,0 +1,9 @@
+namespace Example
+{
+    public static class ProgramScene
+    {
+        public static void Build()
+        {
+        }
+    }
+}

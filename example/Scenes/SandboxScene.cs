@@ -1,0 +1,9 @@
+namespace Example
+{
+    public static class SandboxScene
+    {
+        public static void Build()
+        {
+        }
+    }
+}
