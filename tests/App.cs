@@ -1,3 +1,5 @@
+extern alias server;
+
 using System;
 using System.IO;
 using System.Net;
@@ -20,6 +22,7 @@ namespace Tests
     {
         public static string BootLog;
         public static string ServerUrl;
+        public static StringWriter Log;
         public static string TokenPath => Application.persistentDataPath + "/token.db";
 
         public static void Boot()
@@ -32,7 +35,7 @@ namespace Tests
             listener.Start();
             ServerUrl = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            LoginServer.LoginServerHost.Start(ServerUrl);
+            server::LoginServer.LoginServerHost.Start(ServerUrl);
             HttpClient.DefaultProxy = new WebProxy(ServerUrl);
             File.Delete(TokenPath);
             BootLog = Capture(Host.Boot);
@@ -71,7 +74,7 @@ namespace Tests
         public static string Capture(Action action)
         {
             var old = Console.Out;
-            var log = new StringWriter();
+            var log = Log = new StringWriter();
             Console.SetOut(log);
             try
             {

@@ -1,0 +1,135 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using Aquaivy.Unity;
+using Example;
+using NameSpace_VerificationCode;
+using Renlelor.Academy;
+using Renlelor.Common;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class SharedTests
+    {
+        static float Alpha(string path)
+        {
+            return App.Find(path).GetComponent<CanvasGroup>().alpha;
+        }
+
+        [Fact]
+        public void ToastFadesInHidesAfterItsDurationAndASecondShowStartsANewTimer()
+        {
+            App.Load("Assembly");
+            Toast.Show("first", 1000);
+            Host.Wait(400);
+            Assert.Equal(1f, Alpha("CommonUI/Toast"));
+            Host.Wait(300);
+            Toast.Show("second", 1000);
+            Host.Wait(700);
+            Assert.Equal("second", App.Find("CommonUI/Toast/Text").GetComponent<Text>().text);
+            Host.Wait(700);
+            Assert.Null(App.Find("CommonUI/Toast"));
+        }
+
+        [Fact]
+        public void MessageBoxShowsNoOnlyWithItsCallbackAndHidesAfterAPress()
+        {
+            App.Load("Assembly");
+            string pressed = null;
+            MessageBox.Show("Quit?", () => pressed = "yes", () => pressed = "no");
+            Host.Wait(400);
+            Assert.Equal("Quit?", App.Find("CommonUI/MessageBox/Text").GetComponent<Text>().text);
+            Assert.Equal(-120, App.Find("CommonUI/MessageBox/Yes").transform.localPosition.x);
+            Host.Click("CommonUI/MessageBox/No");
+            Assert.Equal("no", pressed);
+            Host.Wait(400);
+            Assert.Null(App.Find("CommonUI/MessageBox"));
+
+            MessageBox.Show("Saved", () => pressed = "yes");
+            Host.Wait(400);
+            Assert.Null(App.Find("CommonUI/MessageBox/No"));
+            Assert.Equal(0, App.Find("CommonUI/MessageBox/Yes").transform.localPosition.x);
+            Host.Click("CommonUI/MessageBox/Yes");
+            Assert.Equal("yes", pressed);
+            Host.Wait(100);
+            Assert.True(Alpha("CommonUI/MessageBox") < 1);
+        }
+
+        [Theory]
+        [InlineData("Assembly")]
+        [InlineData("GameLevel")]
+        public void BaseAcademyScreensShowTheBannerWithBackAndSetting(string scene)
+        {
+            App.Load(scene);
+            Assert.Equal("基地学园", App.Find("CommonUI/Banner/Title").GetComponent<Text>().text);
+            Assert.NotNull(App.Find("CommonUI/Banner/Back"));
+            Assert.NotNull(App.Find("CommonUI/Banner/Setting"));
+            Assert.NotNull(App.Find("CommonUI/Background/Image"));
+        }
+
+        [Fact]
+        public void MusicPlaysOnceStopsAndStaysSilentWhenTurnedOff()
+        {
+            App.Boot();
+            var bgm = BgmManager.Instance;
+            bgm.Stop();
+            Assert.Contains("clip=BGMofDemo loop=True volume=0.5", App.Capture(() => bgm.Play("Audios/BGM/BGMofDemo.mp3", 0.5f)));
+            Assert.Equal("", App.Capture(() => bgm.Play("Audios/BGM/BGMofDemo.mp3", 0.5f)));
+            Assert.Equal("", App.Capture(() => bgm.Play("Audios/BGM/Missing.mp3")));
+            bgm.Stop();
+            AudioSetting.TurnOnBgm = false;
+            Assert.Equal("", App.Capture(() => bgm.Play("Audios/BGM/BGMofDemo.mp3")));
+            AudioSetting.TurnOnBgm = true;
+            Assert.Contains("clip=BGMofDemo", App.Capture(() => bgm.Play("Audios/BGM/BGMofDemo.mp3", 0.1f)));
+        }
+
+        [Fact]
+        public void ButtonsClickWithASoundThatStopsWhenTheButtonGoes()
+        {
+            App.Load(SceneName.Main);
+            Assert.Contains("AudioSource.Play clip=ScanMicro20", App.Capture(() => Host.Click("Main/Robot")));
+            Assert.Contains("clip=ScanMicro20 playing", Host.Show());
+            App.Find("Main/Robot").SetActive(false);
+            Assert.DoesNotContain("clip=ScanMicro20 playing", Host.Show());
+        }
+
+        [Fact]
+        public void DiagnosticsLogSystemInformationAndTheServersReply()
+        {
+            App.Boot();
+            Assert.Contains("SystemInfo.processorCount  " + Environment.ProcessorCount, App.BootLog);
+            Assert.Contains("SystemInfo.deviceName  " + Environment.MachineName, App.BootLog);
+
+            var log = App.Capture(() =>
+            {
+                new GameObject("Diagnostic").AddComponent<VerificationCode>();
+                App.Frames(1);
+            });
+            Assert.Contains("ret  {\"Result\":1", log);
+
+            HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:1");
+            log = App.Capture(() =>
+            {
+                new GameObject("Diagnostic").AddComponent<VerificationCode>();
+                App.Frames(1);
+                App.Load(SceneName.Login);
+            });
+            HttpClient.DefaultProxy = new WebProxy(App.ServerUrl);
+            Assert.Contains("HttpRequestException", log);
+            Assert.NotNull(App.Find("Login"));
+        }
+
+        [Fact]
+        public void LoadingTheFirstSceneAgainKeepsOneGameManagerAndOneCommonUI()
+        {
+            App.Load("01_Start");
+            Assert.Single(EngineHost.RootObjects.Where(o => o && o.name == "GameManager"));
+            Assert.Single(EngineHost.RootObjects.Where(o => o && o.name == "CommonUI"));
+            Assert.True(GameManager.Instance);
+        }
+    }
+}
