@@ -217,7 +217,7 @@ namespace Example
             foreach (var go in All())
             {
                 text.Append(Path(go)).Append(" pos=").Append(go.transform.position);
-                if (go.transform.eulerAngles != Vector3.zero)
+                if (!go.transform.eulerAngles.Equals(Vector3.zero))
                 {
                     text.Append(" rot=").Append(go.transform.eulerAngles);
                 }
