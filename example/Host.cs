@@ -44,16 +44,24 @@ namespace Example
             {
                 return;
             }
-            switch (words[0])
+            try
             {
-                case "click": Click(words[1]); break;
-                case "type": Type(words[1], string.Join(" ", words.Skip(2))); break;
-                case "drag": Drag(words[1], Number(words[2]), Number(words[3]), words.Length > 4 ? (int)Number(words[4]) : 0); break;
-                case "card": Card(int.Parse(words[1])); break;
-                case "wait": Wait((int)Number(words[1])); break;
-                case "show": Console.Write(Show()); break;
-                case "load": SceneManager.LoadSceneAsync(words[1]); break;
-                default: Console.WriteLine("unknown command: " + words[0]); break;
+                switch (words[0])
+                {
+                    case "click": Click(words[1]); break;
+                    case "type": Type(words[1], string.Join(" ", words.Skip(2))); break;
+                    case "drag": Drag(words[1], Number(words[2]), Number(words[3]), words.Length > 4 ? (int)Number(words[4]) : 0); break;
+                    case "card": Card(int.Parse(words[1])); break;
+                    case "wait": Wait((int)Number(words[1])); break;
+                    case "show": Console.Write(Show()); break;
+                    case "load": SceneManager.LoadSceneAsync(words[1]); break;
+                    default: Console.WriteLine("unknown command: " + words[0]); break;
+                }
+            }
+            catch (Exception e)
+            {
+                // As Unity's event system does, a failing handler is logged and the app goes on.
+                UnityEngine.Debug.LogError(e.GetType().Name + ": " + e.Message);
             }
             EngineHost.Frame();
         }

@@ -21,6 +21,7 @@ namespace Tests
     public static class App
     {
         public static string BootLog;
+        public static string BootScreen;
         public static string ServerUrl;
         public static StringWriter Log;
         public static string TokenPath => Application.persistentDataPath + "/token.db";
@@ -39,6 +40,7 @@ namespace Tests
             HttpClient.DefaultProxy = new WebProxy(ServerUrl);
             File.Delete(TokenPath);
             BootLog = Capture(Host.Boot);
+            BootScreen = Host.Show();
         }
 
         public static void Load(string scene)

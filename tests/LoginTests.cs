@@ -158,9 +158,14 @@ namespace Tests
                 using (var client = listener.AcceptTcpClient())
                 {
                     var stream = client.GetStream();
-                    stream.Read(new byte[65536], 0, 65536);
+                    var buffer = new byte[65536];
+                    stream.Read(buffer, 0, buffer.Length);
                     var reply = Encoding.ASCII.GetBytes(status + "\r\nContent-Length: 8\r\nConnection: close\r\n\r\nnot json");
                     stream.Write(reply, 0, reply.Length);
+                    client.Client.Shutdown(SocketShutdown.Send);
+                    while (stream.Read(buffer, 0, buffer.Length) > 0)
+                    {
+                    }
                 }
                 listener.Stop();
             });

@@ -9,10 +9,10 @@ namespace Tests
         [Fact]
         public void StartLogsTheVersionAndOpensTheLoginScreenWithItsMusic()
         {
-            App.Load(SceneName.Login);
+            App.Boot();
             Assert.Contains("Application is running, version = ", App.BootLog);
             Assert.Contains("AudioSource.Play clip=BGMofDemo loop=True volume=0.1", App.BootLog);
-            var screen = Host.Show();
+            var screen = App.BootScreen;
             Assert.Matches("CommonUI/Banner/Title pos=\\S+ \\S+ \\S+ text=\"登录/注册\"", screen);
             Assert.DoesNotContain("CommonUI/Banner/Back", screen);
             Assert.Contains("CommonUI/Background/Image", screen);

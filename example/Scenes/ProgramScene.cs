@@ -11,7 +11,7 @@ using Vuforia;
 namespace Example
 {
     /// <summary>
-    /// 05_Program: two cards, the tank and car templates, the scan guide, the mission guide, the
+    /// 05_Program: the sandbox's two cards and its tank and car templates, the scan guide, the mission guide, the
     /// model picker and the block editor (palette tabs, block lists, code area, Run, Stop, Clear,
     /// editor toggle). The workflow is added last: every other script starts before it hides
     /// its panels.
@@ -20,15 +20,13 @@ namespace Example
     {
         public static void Build()
         {
-            var cards = new[] { Card("Card0", 0), Card("Card1", 1) };
-            var shell = Make.Obj("Shell", Make.Obj("Prefabs", null, false).transform);
-            shell.AddComponent<Rigidbody>();
+            var cards = new[] { SandboxScene.Card("Card0", new Vector3(-1, 0, 0)), SandboxScene.Card("Card1", new Vector3(1, 0, 0)) };
             var model = new GameObject("Models").AddComponent<ModelBehaviour>();
             model.parent = cards[0].transform;
-            model.modelPlayerControllers = new[] { Tank(model.transform, shell), Car(model.transform) };
+            model.modelPlayerControllers = new[] { SandboxScene.Tank(model.transform), SandboxScene.Car(model.transform) };
 
             var root = Make.Canvas("Program");
-            var scan = Make.Text("ScanGuide", root.transform, "请把摄像头对准卡片").gameObject;
+            var scan = Make.Text("ScanGuide", root.transform, "请将摄像头对准卡片").gameObject;
 
             var mission = Make.Ui("Mission", root.transform, 380, 250, 480, 180);
             var guide = mission.AddComponent<MissionController>();
@@ -51,8 +49,8 @@ namespace Example
             code.AddComponent<DropEventHandler>();
             var palette = Make.Ui("Palette", ui.transform, -360, 320, 360, 60);
             var library = Make.Ui("Library", ui.transform, -200, -45, 600, 590);
-            var motion = Make.Ui("MotionBlocks", library.transform, 0, 0, 600, 560);
-            var turret = Make.Ui("TurretBlocks", library.transform, 0, 0, 600, 560);
+            var motion = Make.Ui("MotionBlocks", library.transform, 0, 0, 600, 590);
+            var turret = Make.Ui("TurretBlocks", library.transform, 0, 0, 600, 590);
             var remove = Make.Ui("Remove", ui.transform, -587, -50, 80, 550);
             remove.SetActive(false);
 
@@ -76,7 +74,6 @@ namespace Example
             toggle.NegativeEvent.AddListener(programUi.HideEditor);
 
             var moving = Make.Ui("Moving", ui.transform, 0, 0, Screen.width, Screen.height);
-
             var commands = palette.AddComponent<CommandBehaviour>();
             commands.removeRect = remove.GetComponent<RectTransform>();
             commands.commandLibrary = library;
@@ -126,17 +123,6 @@ namespace Example
         }
 
         /// <summary>
-        /// An image target: the camera finds it, and the model stands on it.
-        /// </summary>
-        static MyVuforiaTrackableEventHandler Card(string name, float x)
-        {
-            var card = new GameObject(name);
-            card.transform.position = new Vector3(x, 0, 0);
-            Make.Set(card.AddComponent<TrackableBehaviour>(), "mTrackableName", name);
-            return card.AddComponent<MyVuforiaTrackableEventHandler>();
-        }
-
-        /// <summary>
         /// A palette tab; its image is NAME.png, or "NAME_ selected.png" for the selected one.
         /// </summary>
         static Button Tab(string name, Transform parent, string label, float x, bool selected)
@@ -145,54 +131,6 @@ namespace Example
             var image = "Image/CommandClassify/" + name.ToLower() + (selected ? "_ selected" : "");
             tab.GetComponent<Image>().sprite = Resources.Load<Sprite>(image);
             return tab;
-        }
-
-        /// <summary>
-        /// An inactive model template with its body and its drive.
-        /// </summary>
-        static GameObject Model(string name, Transform parent)
-        {
-            var model = Make.Obj(name, parent, false);
-            model.AddComponent<Rigidbody>();
-            model.AddComponent<MovementBehaviour>();
-            return model;
-        }
-
-        static PlayerController Car(Transform parent)
-        {
-            return Model("Car", parent).AddComponent<PlayerController>();
-        }
-
-        /// <summary>
-        /// The tank: a turret turning about y, a barrel tilting about x, two guns firing in turn.
-        /// </summary>
-        static PlayerController Tank(Transform parent, GameObject shell)
-        {
-            var tank = Model("Tank", parent);
-            var turret = Make.Obj("Turret", tank.transform);
-            turret.transform.localPosition = new Vector3(0, 0.1f, 0);
-            var barrel = Make.Obj("Barrel", turret.transform);
-            barrel.transform.localPosition = new Vector3(0, 0.05f, 0.05f);
-            var rotate = tank.AddComponent<TurretRotateBehaviour>();
-            rotate.Turret = turret;
-            rotate.Barrel = barrel;
-            var guns = new[] { -0.03f, 0.03f }.Select((x, i) => Gun("Gun" + i, barrel.transform, x, shell)).ToArray();
-            Make.Set(tank.AddComponent<BarrelFireManager>(), "BarrelFires", guns);
-            return tank.AddComponent<PlayerController>();
-        }
-
-        static BarrelFireBehaviour Gun(string name, Transform barrel, float x, GameObject shell)
-        {
-            var gun = Make.Obj(name, barrel);
-            gun.transform.localPosition = new Vector3(x, 0, 0.1f);
-            var muzzle = Make.Obj("FirePosition", gun.transform);
-            muzzle.transform.localPosition = new Vector3(0, 0, 0.1f);
-            var fire = gun.AddComponent<BarrelFireBehaviour>();
-            Make.Set(fire, "Barrel", gun.transform);
-            Make.Set(fire, "FirePosition", muzzle.transform);
-            Make.Set(fire, "Shell", shell);
-            Make.Set(fire, "FireEffect", Make.Obj("FireEffect", muzzle.transform, false));
-            return fire;
         }
     }
 }

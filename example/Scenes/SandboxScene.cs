@@ -8,7 +8,8 @@ namespace Example
 {
     /// <summary>
     /// 04_Sandbox: the scan guide, the sticks and the fire button under "InputManager", the two
-    /// model templates (tank, car) and the two cards that place them.
+    /// model templates (tank, car) and the two cards that place them; 05_Program takes the same
+    /// models and cards.
     /// </summary>
     public static class SandboxScene
     {
@@ -45,7 +46,10 @@ namespace Example
             return Make.Set(stick, "radius", 100f);
         }
 
-        static MyVuforiaTrackableEventHandler Card(string name, Vector3 position)
+        /// <summary>
+        /// An image target: the camera finds it, and the model stands on it.
+        /// </summary>
+        internal static MyVuforiaTrackableEventHandler Card(string name, Vector3 position)
         {
             var card = Make.Obj(name, null);
             card.transform.position = position;
@@ -53,7 +57,7 @@ namespace Example
             return card.AddComponent<MyVuforiaTrackableEventHandler>();
         }
 
-        static PlayerController Tank(Transform parent)
+        internal static PlayerController Tank(Transform parent)
         {
             var tank = Make.Obj("Tank", parent, false);
             tank.AddComponent<Rigidbody>();
@@ -70,8 +74,8 @@ namespace Example
             rotate.Turret = turret;
             rotate.Barrel = barrel;
 
-            // The shell's template stays active: Instantiate keeps activeSelf and nothing activates the copy.
-            var shell = Make.Obj("Shell", tank.transform);
+            // The shell stands for a prefab: active itself, kept out of the scene by an inactive holder.
+            var shell = Make.Obj("Shell", Make.Obj("Prefabs", null, false).transform);
             shell.AddComponent<Rigidbody>();
             Make.Set(tank.AddComponent<BarrelFireManager>(), "BarrelFires", new[]
             {
@@ -113,7 +117,7 @@ namespace Example
             return fireBehaviour;
         }
 
-        static PlayerController Car(Transform parent)
+        internal static PlayerController Car(Transform parent)
         {
             var car = Make.Obj("Car", parent, false);
             car.AddComponent<Rigidbody>();
