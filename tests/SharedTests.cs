@@ -69,6 +69,10 @@ namespace Tests
             Assert.NotNull(App.Find("CommonUI/Banner/Back"));
             Assert.NotNull(App.Find("CommonUI/Banner/Setting"));
             Assert.NotNull(App.Find("CommonUI/Background/Image"));
+
+            Host.Execute("click CommonUI/Banner/Back");
+            App.Frames(1);
+            Assert.NotNull(App.Find("Main"));
         }
 
         [Fact]
@@ -127,8 +131,8 @@ namespace Tests
         public void LoadingTheFirstSceneAgainKeepsOneGameManagerAndOneCommonUI()
         {
             App.Load("01_Start");
-            Assert.Single(EngineHost.RootObjects.Where(o => o && o.name == "GameManager"));
-            Assert.Single(EngineHost.RootObjects.Where(o => o && o.name == "CommonUI"));
+            Assert.Single(EngineHost.RootObjects, o => o && o.name == "GameManager");
+            Assert.Single(EngineHost.RootObjects, o => o && o.name == "CommonUI");
             Assert.True(GameManager.Instance);
         }
     }

@@ -20,7 +20,7 @@ namespace Tests
         }
 
         [Fact]
-        public void MainScreenShowsItsBannerAndToastsAnUnopenedCourse()
+        public void MainScreenShowsItsBannerOpensTheCoursesAndToastsAnUnopenedOne()
         {
             App.Load(SceneName.Main);
             var screen = Host.Show();
@@ -33,6 +33,14 @@ namespace Tests
             Assert.Matches("CommonUI/Toast/Text pos=\\S+ \\S+ \\S+ text=\"机器人课程暂未开放\"", Host.Show());
             Host.Wait(3500);
             Assert.DoesNotContain("CommonUI/Toast", Host.Show());
+
+            Host.Execute("click Main/Sandbox");
+            App.Frames(1);
+            Assert.NotNull(App.Find("Sandbox"));
+            App.Load(SceneName.Main);
+            Host.Execute("click Main/Program");
+            App.Frames(1);
+            Assert.NotNull(App.Find("Program"));
         }
     }
 }
