@@ -88,10 +88,5 @@ namespace Tests
             }
             return log.ToString();
         }
-
-        public static GameObject Find(string path)
-        {
-            return Host.Find(path);
-        }
     }
 }

@@ -31,7 +31,7 @@ namespace Tests
 
         static string Toast()
         {
-            var toast = App.Find("CommonUI/Toast/Text");
+            var toast = Host.Find("CommonUI/Toast/Text");
             return toast == null ? null : toast.GetComponent<Text>().text;
         }
 
@@ -54,8 +54,8 @@ namespace Tests
 
             Host.Type("Login/Code", code);
             Host.Click("Login/Verify");
-            App.Until(() => App.Find("Main") != null);
-            Assert.NotNull(App.Find("Main"));
+            App.Until(() => Host.Find("Main") != null);
+            Assert.NotNull(Host.Find("Main"));
             var saved = File.ReadAllText(App.TokenPath);
             Assert.Contains("\"PhoneNumber\":\"13800000000\"", saved);
             Assert.Matches("\"Token\":\"\\w+\"", saved);
@@ -63,12 +63,12 @@ namespace Tests
             var log = App.Capture(() =>
             {
                 App.Load(SceneName.Login);
-                Assert.Equal("13800000000", App.Find("Login/Phone").GetComponent<InputField>().text);
-                Assert.Equal("****", App.Find("Login/Code").GetComponent<InputField>().text);
-                App.Until(() => App.Find("Main") != null);
+                Assert.Equal("13800000000", Host.Find("Login/Phone").GetComponent<InputField>().text);
+                Assert.Equal("****", Host.Find("Login/Code").GetComponent<InputField>().text);
+                App.Until(() => Host.Find("Main") != null);
             });
             Assert.Contains("/Login/Auth.aspx", log);
-            Assert.NotNull(App.Find("Main"));
+            Assert.NotNull(Host.Find("Main"));
         }
 
         [Fact]
@@ -87,7 +87,7 @@ namespace Tests
             App.Until(() => Toast() == "登录失败 ");
             Assert.Equal("登录失败 ", Toast());
             App.Frames(30);
-            Assert.NotNull(App.Find("Login"));
+            Assert.NotNull(Host.Find("Login"));
         }
 
         [Fact]

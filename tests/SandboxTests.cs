@@ -25,12 +25,12 @@ namespace Tests
             App.Load(SceneName.Sandbox);
             Host.Card(card);
             App.Frames(1);
-            return App.Find(card == 0 ? Tank : "Card1/Car(Clone)").transform;
+            return Host.Find(card == 0 ? Tank : "Card1/Car(Clone)").transform;
         }
 
         static float Scroll(string track)
         {
-            return App.Find(Tank + "/" + track).GetComponent<MeshRenderer>().sharedMaterial.mainTextureOffset.y;
+            return Host.Find(Tank + "/" + track).GetComponent<MeshRenderer>().sharedMaterial.mainTextureOffset.y;
         }
 
         static Vector3[] Shells()
@@ -40,7 +40,7 @@ namespace Tests
 
         static Vector3 FirePosition(int gun)
         {
-            return App.Find(Gun + gun + "/FirePosition").transform.position;
+            return Host.Find(Gun + gun + "/FirePosition").transform.position;
         }
 
         [Fact]
@@ -56,11 +56,11 @@ namespace Tests
             screen = Host.Show();
             Assert.DoesNotContain("Sandbox/ScanGuide", screen);
             Assert.Contains(Left, screen);
-            Assert.Equal(App.Find("Card0").transform.position, App.Find(Tank).transform.position);
+            Assert.Equal(Host.Find("Card0").transform.position, Host.Find(Tank).transform.position);
 
             Host.Execute("card 1");
             Assert.Single(Host.All(), o => o.GetComponent<PlayerController>() != null);
-            Assert.Equal(0, App.Find("Card1").transform.childCount);
+            Assert.Equal(0, Host.Find("Card1").transform.childCount);
         }
 
         [Fact]
@@ -91,8 +91,8 @@ namespace Tests
         public void RightStickTurnsTheTurretAndTiltsTheBarrelToItsLimits()
         {
             Place(0);
-            var turret = App.Find(Tank + "/Turret").transform;
-            var barrel = App.Find(Tank + "/Turret/Barrel").transform;
+            var turret = Host.Find(Tank + "/Turret").transform;
+            var barrel = Host.Find(Tank + "/Turret/Barrel").transform;
             Host.Drag(Right, 1180, 300, 1000);
             Assert.InRange(turret.localEulerAngles.y, 55, 70);
             Assert.InRange(RotationUtils.GetInspectorRotationValueMethod(barrel).x, 15, 16.8f);
@@ -105,19 +105,19 @@ namespace Tests
         public void FireButtonFiresTheBarrelsInTurn()
         {
             Place(0);
-            var gun = App.Find(Gun + "0").transform;
+            var gun = Host.Find(Gun + "0").transform;
             var rest = gun.localPosition.z;
             var log = App.Capture(() => Host.Click(Fire));
             Assert.Contains("clip=TankFire01", log);
             Assert.Equal(new[] { FirePosition(0) }, Shells());
-            Assert.NotNull(App.Find(Gun + "0/FirePosition/Effect"));
+            Assert.NotNull(Host.Find(Gun + "0/FirePosition/Effect"));
 
             App.Frames(3);
             Assert.InRange(gun.localPosition.z, rest - 0.101f, rest - 0.095f);
             Assert.True(Shells()[0].z > FirePosition(0).z + 0.005f);
             Host.Wait(1000);
             Assert.Empty(Shells());
-            Assert.Null(App.Find(Gun + "0/FirePosition/Effect"));
+            Assert.Null(Host.Find(Gun + "0/FirePosition/Effect"));
             Assert.Equal(rest, gun.localPosition.z, 4);
 
             log = App.Capture(() =>
@@ -150,8 +150,8 @@ namespace Tests
         public void TracksScrollTogetherWhenMostlyStraightAndOppositeWhenTurning()
         {
             var tracks = Place(0).GetComponent<TrackMovementBehaviour>();
-            var left = App.Find(Tank + "/TrackLeft").GetComponent<UVOffset>();
-            var right = App.Find(Tank + "/TrackRight").GetComponent<UVOffset>();
+            var left = Host.Find(Tank + "/TrackLeft").GetComponent<UVOffset>();
+            var right = Host.Find(Tank + "/TrackRight").GetComponent<UVOffset>();
             tracks.Move(0.5f, 0.2f);
             Assert.Equal(0.3, left.SpeedY, 5);
             Assert.Equal(0.3, right.SpeedY, 5);
@@ -186,7 +186,7 @@ namespace Tests
             var log = App.Capture(manager.Fire);
             Assert.Equal(2, Regex.Matches(log, "clip=TankFire01").Count);
             Assert.Equal(new[] { FirePosition(0), FirePosition(1) }, Shells());
-            Assert.NotNull(App.Find(Gun + "1/FirePosition/Effect"));
+            Assert.NotNull(Host.Find(Gun + "1/FirePosition/Effect"));
         }
     }
 }

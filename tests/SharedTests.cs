@@ -17,7 +17,7 @@ namespace Tests
     {
         static float Alpha(string path)
         {
-            return App.Find(path).GetComponent<CanvasGroup>().alpha;
+            return Host.Find(path).GetComponent<CanvasGroup>().alpha;
         }
 
         [Fact]
@@ -30,9 +30,9 @@ namespace Tests
             Host.Wait(300);
             Toast.Show("second", 1000);
             Host.Wait(700);
-            Assert.Equal("second", App.Find("CommonUI/Toast/Text").GetComponent<Text>().text);
+            Assert.Equal("second", Host.Find("CommonUI/Toast/Text").GetComponent<Text>().text);
             Host.Wait(700);
-            Assert.Null(App.Find("CommonUI/Toast"));
+            Assert.Null(Host.Find("CommonUI/Toast"));
         }
 
         [Fact]
@@ -42,17 +42,17 @@ namespace Tests
             string pressed = null;
             MessageBox.Show("Quit?", () => pressed = "yes", () => pressed = "no");
             Host.Wait(400);
-            Assert.Equal("Quit?", App.Find("CommonUI/MessageBox/Text").GetComponent<Text>().text);
-            Assert.Equal(-120, App.Find("CommonUI/MessageBox/Yes").transform.localPosition.x);
+            Assert.Equal("Quit?", Host.Find("CommonUI/MessageBox/Text").GetComponent<Text>().text);
+            Assert.Equal(-120, Host.Find("CommonUI/MessageBox/Yes").transform.localPosition.x);
             Host.Click("CommonUI/MessageBox/No");
             Assert.Equal("no", pressed);
             Host.Wait(400);
-            Assert.Null(App.Find("CommonUI/MessageBox"));
+            Assert.Null(Host.Find("CommonUI/MessageBox"));
 
             MessageBox.Show("Saved", () => pressed = "yes");
             Host.Wait(400);
-            Assert.Null(App.Find("CommonUI/MessageBox/No"));
-            Assert.Equal(0, App.Find("CommonUI/MessageBox/Yes").transform.localPosition.x);
+            Assert.Null(Host.Find("CommonUI/MessageBox/No"));
+            Assert.Equal(0, Host.Find("CommonUI/MessageBox/Yes").transform.localPosition.x);
             Host.Click("CommonUI/MessageBox/Yes");
             Assert.Equal("yes", pressed);
             Host.Wait(100);
@@ -65,14 +65,14 @@ namespace Tests
         public void BaseAcademyScreensShowTheBannerWithBackAndSetting(string scene)
         {
             App.Load(scene);
-            Assert.Equal("基地学园", App.Find("CommonUI/Banner/Title").GetComponent<Text>().text);
-            Assert.NotNull(App.Find("CommonUI/Banner/Back"));
-            Assert.NotNull(App.Find("CommonUI/Banner/Setting"));
-            Assert.NotNull(App.Find("CommonUI/Background/Image"));
+            Assert.Equal("基地学园", Host.Find("CommonUI/Banner/Title").GetComponent<Text>().text);
+            Assert.NotNull(Host.Find("CommonUI/Banner/Back"));
+            Assert.NotNull(Host.Find("CommonUI/Banner/Setting"));
+            Assert.NotNull(Host.Find("CommonUI/Background/Image"));
 
             Host.Execute("click CommonUI/Banner/Back");
             App.Frames(1);
-            Assert.NotNull(App.Find("Main"));
+            Assert.NotNull(Host.Find("Main"));
         }
 
         [Fact]
@@ -97,7 +97,7 @@ namespace Tests
             App.Load(SceneName.Main);
             Assert.Contains("AudioSource.Play clip=ScanMicro20", App.Capture(() => Host.Click("Main/Robot")));
             Assert.Contains("clip=ScanMicro20 playing", Host.Show());
-            App.Find("Main/Robot").SetActive(false);
+            Host.Find("Main/Robot").SetActive(false);
             Assert.DoesNotContain("clip=ScanMicro20 playing", Host.Show());
         }
 
@@ -124,7 +124,7 @@ namespace Tests
             });
             HttpClient.DefaultProxy = new WebProxy(App.ServerUrl);
             Assert.Contains("HttpRequestException", log);
-            Assert.NotNull(App.Find("Login"));
+            Assert.NotNull(Host.Find("Login"));
         }
 
         [Fact]

@@ -36,11 +36,11 @@ namespace Tests
 
             Host.Execute("click Main/Sandbox");
             App.Frames(1);
-            Assert.NotNull(App.Find("Sandbox"));
+            Assert.NotNull(Host.Find("Sandbox"));
             App.Load(SceneName.Main);
             Host.Execute("click Main/Program");
             App.Frames(1);
-            Assert.NotNull(App.Find("Program"));
+            Assert.NotNull(Host.Find("Program"));
         }
     }
 }

@@ -171,8 +171,6 @@ public class MonoBehaviour : Behaviour
         if (routine != null && ReferenceEquals(routine.owner, this))
             routine.done = true;
     }
-
-    public void StopAllCoroutines() => EngineHost.StopCoroutines(this);
 }
 
 public class YieldInstruction
@@ -192,7 +190,6 @@ public class AsyncOperation : YieldInstruction
     internal volatile bool done;
 
     public bool isDone => done;
-    public float progress => done ? 1f : 0f;
 }
 
 [AttributeUsage(AttributeTargets.Field)]
