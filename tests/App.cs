@@ -66,7 +66,7 @@ namespace Tests
             for (int i = 0; i < maxFrames && !condition(); i++)
             {
                 EngineHost.Frame();
-                System.Threading.Thread.Sleep(2);
+                System.Threading.Thread.Sleep(10);
             }
         }
 
