@@ -68,6 +68,7 @@ namespace Tests
                 App.Until(() => Host.Find("Main") != null);
             });
             Assert.Contains("/Login/Auth.aspx", log);
+            Assert.DoesNotContain("{\"Result\"", log);
             Assert.NotNull(Host.Find("Main"));
         }
 

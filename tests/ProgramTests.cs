@@ -111,6 +111,16 @@ namespace Tests
                 Step("Prev", i);
             }
             Assert.DoesNotContain("AudioSource.Play", App.Capture(guide.PrevStep));
+
+            // Reset after the last step: Prev off, Next on again.
+            for (int i = 1; i <= last; i++)
+            {
+                guide.NextStep();
+            }
+            guide.ResetStep();
+            Assert.False(Enabled(Mission + "Prev"));
+            Assert.True(Enabled(Mission + "Next"));
+            Assert.Equal("下一步", Label(Mission + "Next/Text"));
         }
 
         [Fact]
@@ -123,19 +133,19 @@ namespace Tests
                 Assert.Equal(shown, Host.Find(Ui + "Editor") != null);
             }
             Assert.Null(Host.Find(Ui + "Library"));
-            Assert.Equal("motion_ selected", Picture(Ui + "Palette/Motion"));
+            Assert.Equal("motion_selected", Picture(Ui + "Palette/Motion"));
 
             Host.Execute("click " + Ui + "Palette/Turret");
             Assert.NotNull(Host.Find(Ui + "Library/TurretBlocks/Fire"));
             Assert.Null(Host.Find(Ui + "Library/MotionBlocks"));
             Assert.Null(Host.Find(Ui + "Editor"));
             Assert.Equal("motion", Picture(Ui + "Palette/Motion"));
-            Assert.Equal("turret_ selected", Picture(Ui + "Palette/Turret"));
+            Assert.Equal("turret_selected", Picture(Ui + "Palette/Turret"));
 
             Host.Execute("click " + Ui + "Palette/Motion");
             Assert.NotNull(Host.Find(Ui + "Library/MotionBlocks/Move"));
             Assert.Null(Host.Find(Ui + "Library/TurretBlocks"));
-            Assert.Equal("motion_ selected", Picture(Ui + "Palette/Motion"));
+            Assert.Equal("motion_selected", Picture(Ui + "Palette/Motion"));
             Assert.Equal("turret", Picture(Ui + "Palette/Turret"));
         }
 
@@ -157,6 +167,7 @@ namespace Tests
             Assert.Equal(new[] { "Jump", "RotateLeft" }, view.commands.Select(c => c.name));
             Assert.DoesNotContain(Host.All(), o => o.name == "Move");
 
+            Assert.Equal(-30f, ((RotateCommand)CommandOf("RotateLeft")).Angle);
             Host.Execute($"type {Code}RotateLeft/Value 90");
             Assert.Equal(-90f, ((RotateCommand)CommandOf("RotateLeft")).Angle);
             // A field that isn't a number throws in its block and leaves the value as it was.
@@ -262,6 +273,18 @@ namespace Tests
             App.Frames(1);
             Assert.NotNull(Host.Find(Run));
             Assert.Equal(stopped, tank.localPosition);
+
+            // Stopped in the frame its last block ends, the run ends once.
+            Append("Motion", "Move");
+            var end = tank.localPosition + tank.forward * 0.25f;
+            Host.Execute("click " + Run);
+            App.Until(() => tank.localPosition.z == end.z, 60);
+            var log = App.Capture(() =>
+            {
+                Host.Execute("click " + Stop);
+                App.Frames(2);
+            });
+            Assert.Single(Regex.Matches(log, "ProgramExecutor.StopProgram"));
         }
 
         [Fact]
@@ -370,6 +393,23 @@ namespace Tests
                 Assert.True(ended);
                 Assert.Equal(goesOn ? 1 : 0, next.Runs);
             }
+        }
+
+        [Fact]
+        public void RepeatUntilRunsItsBodyUntilTheConditionIsTrue()
+        {
+            App.Load(SceneName.Program);
+            var condition = new Probe();
+            var body = new Probe();
+            var repeat = new RepeatUntilCommand { Condition = condition };
+            repeat.FuncCommands.AddLast(body);
+            var result = repeat.ExecuteCommand();
+            App.Frames(3);
+            Assert.Equal(ExecutingState.Executing, result.ExecutingState);
+            Assert.True(body.Runs > 1);
+            condition.Result = ResultType.True;
+            App.Frames(2);
+            Assert.Equal(ExecutingState.Completed, result.ExecutingState);
         }
     }
 }

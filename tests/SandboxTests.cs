@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Example;
@@ -176,6 +177,21 @@ namespace Tests
             Assert.Equal(-30, RotationUtils.GetInspectorRotationValueMethod(barrel).x, 1);
             turret.RotateBarrel(5);
             Assert.Equal(-25, RotationUtils.GetInspectorRotationValueMethod(barrel).x, 1);
+
+            // A phone set to a language that writes decimals with a comma reads the same angle.
+            var old = CultureInfo.CurrentCulture;
+            var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            CultureInfo.CurrentCulture = comma;
+            try
+            {
+                Assert.Equal(-25, RotationUtils.GetInspectorRotationValueMethod(barrel).x, 1);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = old;
+            }
         }
 
         [Fact]

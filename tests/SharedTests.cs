@@ -57,6 +57,12 @@ namespace Tests
             Assert.Equal("yes", pressed);
             Host.Wait(100);
             Assert.True(Alpha("CommonUI/MessageBox") < 1);
+
+            // Shown again while it hides: the hide's end leaves it shown.
+            MessageBox.Show("Again");
+            Host.Wait(400);
+            Assert.Equal(1f, Alpha("CommonUI/MessageBox"));
+            Assert.Equal("Again", Host.Find("CommonUI/MessageBox/Text").GetComponent<Text>().text);
         }
 
         [Theory]

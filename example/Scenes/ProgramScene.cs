@@ -105,7 +105,6 @@ namespace Example
             Block<MoveCommandUI>("Move", motion.transform, 0, "前进 步", "1");
             var left = Block<RotateCommandUI>("RotateLeft", motion.transform, 1, "左转 度", "30");
             left.negation = true;
-            left.angle = -30;
             Block<RotateCommandUI>("RotateRight", motion.transform, 2, "右转 度", "30");
             Block<JumpCommandUI>("Jump", motion.transform, 3, "跳 次", "1");
             Block<MoveWithSpeedTimeCommandUI>("MoveWithSpeedTime", motion.transform, 4, "速度 时间", "1", "1");
@@ -123,12 +122,12 @@ namespace Example
         }
 
         /// <summary>
-        /// A palette tab; its image is NAME.png, or "NAME_ selected.png" for the selected one.
+        /// A palette tab; its image is NAME.png, or "NAME_selected.png" for the selected one.
         /// </summary>
         static Button Tab(string name, Transform parent, string label, float x, bool selected)
         {
             var tab = Make.Button(name, parent, label, null, x, 0);
-            var image = "Image/CommandClassify/" + name.ToLower() + (selected ? "_ selected" : "");
+            var image = "Image/CommandClassify/" + name.ToLower() + (selected ? "_selected" : "");
             tab.GetComponent<Image>().sprite = Resources.Load<Sprite>(image);
             return tab;
         }

@@ -84,6 +84,7 @@ namespace Renlelor.Academy
                 },
                 error =>
                 {
+                    Toast.Show("登录失败 " + error, 3000);
                 });
         }
 

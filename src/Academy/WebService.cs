@@ -137,8 +137,15 @@ namespace Renlelor.Academy
                 (uwr, text) =>
                 {
                     Debug.Log("RequestCode : " + text);
-                    var result = JsonConvert.DeserializeObject<RequestCodeResponseData>(text);
-                    callback?.Invoke(result);
+                    try
+                    {
+                        var result = JsonConvert.DeserializeObject<RequestCodeResponseData>(text);
+                        callback?.Invoke(result);
+                    }
+                    catch (Exception)
+                    {
+                        onError?.Invoke("Deserialize json error");
+                    }
                 },
                 (uwr, error) =>
                 {
@@ -166,8 +173,15 @@ namespace Renlelor.Academy
                 (uwr, text) =>
                 {
                     Debug.Log("VerifyCode : response received");
-                    var result = JsonConvert.DeserializeObject<VerifyCodeResponseData>(text);
-                    callback?.Invoke(result);
+                    try
+                    {
+                        var result = JsonConvert.DeserializeObject<VerifyCodeResponseData>(text);
+                        callback?.Invoke(result);
+                    }
+                    catch (Exception)
+                    {
+                        onError?.Invoke("Deserialize json error");
+                    }
                 },
                 (uwr, error) =>
                 {
@@ -194,7 +208,7 @@ namespace Renlelor.Academy
             instance.StartCoroutine(UnityWebRequest_POST(url, headers, post_data,
                 (uwr, text) =>
                 {
-                    Debug.Log("Login : " + text);
+                    Debug.Log("Login : response received");
                     try
                     {
                         var result = JsonConvert.DeserializeObject<LoginResponseData>(text);

@@ -78,6 +78,9 @@ namespace Renlelor.Common
             messageBoxText.text = content;
             this.gameObject.SetActive(true);
 
+            // A hide still running would deactivate the box when its slide-out ends.
+            ReleaseAllTasks();
+
             // Fades in while sliding up from y = -50 to 0, both over 300.
             AddTween = TweenLite.To(0, 1, 300, Linear.EaseIn, v =>
             {

@@ -16,14 +16,15 @@ namespace Renlelor.Common
             PropertyInfo rotationOrderProperty = transformType.GetProperty("rotationOrder", BindingFlags.NonPublic | BindingFlags.Instance);
             object rotationOrder = rotationOrderProperty.GetValue(transform, null);
             MethodInfo getLocalEulerAnglesMethod = transformType.GetMethod("GetLocalEulerAngles", BindingFlags.NonPublic | BindingFlags.Instance);
-            string eulerAnglesStr = getLocalEulerAnglesMethod.Invoke(transform, new object[] { rotationOrder }).ToString();
+            string eulerAnglesStr = ((Vector3)getLocalEulerAnglesMethod.Invoke(transform, new object[] { rotationOrder })).ToString("R");
             // Strips the parentheses from the Vector3 text before splitting on commas, e.g. "(0.0,
             // 90.0, 0.0)" becomes "0.0, 90.0, 0.0".
             eulerAnglesStr = eulerAnglesStr.Remove(0, 1);
             eulerAnglesStr = eulerAnglesStr.Remove(eulerAnglesStr.Length - 1, 1);
             string[] splitValue = eulerAnglesStr.Split(',');
 
-            return new Vector3(float.Parse(splitValue[0]), float.Parse(splitValue[1]), float.Parse(splitValue[2]));
+            var invariant = System.Globalization.CultureInfo.InvariantCulture;
+            return new Vector3(float.Parse(splitValue[0], invariant), float.Parse(splitValue[1], invariant), float.Parse(splitValue[2], invariant));
         }
     }
 }

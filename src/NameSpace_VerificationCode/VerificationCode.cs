@@ -12,7 +12,7 @@ namespace NameSpace_VerificationCode
         {
 
             // Posts a fixed phone number and code once at startup; the reply is not parsed.
-            string ret = HttpRequestUtils.Post("http://api.example/Login/VerifyCode.aspx", "{\"PhoneNumber\":\"10000000000\",\"Code\":\"1291\",}");
+            string ret = HttpRequestUtils.Post("http://api.example/Login/VerifyCode.aspx", "{\"PhoneNumber\":\"10000000000\",\"Code\":\"1291\"}");
             // Logs the raw reply string exactly as the server returned it.
             Debug.Log("ret  " + ret);
 

@@ -99,18 +99,14 @@ namespace Renlelor.Academy.Programs
             audio?.Stop();
             audio = Audio.PlayResource(audio_path);
 
-            if (currentMissionIndex == 0)
-            {
-                btnPrev.interactable = false;
-            }
-            else if (currentMissionIndex == Mission.Missions.Count - 1)
+            btnPrev.interactable = currentMissionIndex > 0;
+            if (currentMissionIndex == Mission.Missions.Count - 1)
             {
                 btnNext.interactable = false;
                 btnNext.GetComponentInChildren<Text>().text = "课程结束";
             }
             else
             {
-                btnPrev.interactable = true;
                 btnNext.interactable = true;
                 btnNext.GetComponentInChildren<Text>().text = "下一步";
             }

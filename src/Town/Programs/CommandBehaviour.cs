@@ -85,7 +85,7 @@ namespace Renlelor.Town.Programs
 
             // Selected update
             btn.GetComponent<Image>().sprite = TextureManager.CreateSprite(
-                "Image/CommandClassify/" + btn.gameObject.name.ToLower() + "_ selected.png");
+                "Image/CommandClassify/" + btn.gameObject.name.ToLower() + "_selected.png");
 
             // Button reset
             lastButton = btn;

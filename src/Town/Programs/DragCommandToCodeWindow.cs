@@ -33,6 +33,11 @@ namespace Renlelor.Town.Programs
         {
         }
 
+        void OnDestroy()
+        {
+            scripts.Remove(this);
+        }
+
         public static void CanDrag(bool canDrag)
         {
             scripts.ForEach((o) => { o.canDrag = canDrag; });

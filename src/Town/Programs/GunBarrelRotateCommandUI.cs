@@ -15,7 +15,7 @@ namespace Renlelor.Town.Programs
         protected override void Start()
         {
             base.Start();
-            command = new GunBarrelRotateCommand(angle);
+            command = new GunBarrelRotateCommand(negation ? -angle : angle);
         }
 
         public void SetValue1(string value)

@@ -31,6 +31,7 @@ namespace Renlelor.Town.Programs
         private float rotate;
 
         private Vector3 velocity = Vector3.zero;
+        private Vector3 acceleration = Vector3.zero;
 
 
         public float MoveSpeed { get => moveSpeed; set => moveSpeed = value; }
@@ -65,7 +66,7 @@ namespace Renlelor.Town.Programs
             // Input of 0.5 at a moveSpeed of 1 gives a target of 0.5 units per second forward.
             Vector3 targetVelocity = transform.forward * move * moveSpeed;
             // A smoothTime of one physics step lets velocity reach the target almost at once.
-            velocity = Vector3.SmoothDamp(rigidbody.velocity, targetVelocity, ref velocity, Time.fixedDeltaTime);
+            velocity = Vector3.SmoothDamp(rigidbody.velocity, targetVelocity, ref acceleration, Time.fixedDeltaTime);
             rigidbody.velocity = velocity;
 
             // The rotation is in degrees per step: 1 × 90 × 0.02 = 1.8°.

@@ -22,6 +22,7 @@ namespace Renlelor.Town.Programs
         /// executors.
         /// </summary>
         static Coroutine coroutineProgram;
+        Coroutine coroutineCommands;
 
         void Awake()
         {
@@ -48,6 +49,11 @@ namespace Renlelor.Town.Programs
                 GameManager.Instance.StopCoroutine(coroutineProgram);
                 coroutineProgram = null;
             }
+            if (coroutineCommands != null)
+            {
+                StopCoroutine(coroutineCommands);
+                coroutineCommands = null;
+            }
             StopExecuteCommands();
             // Raised on every stop, both when the run finishes and when StopProgram is called from
             // outside.
@@ -69,7 +75,7 @@ namespace Renlelor.Town.Programs
             if (isCommandExecuting)
                 return;
             isCommandExecuting = true;
-            StartCoroutine(ExecuteCommands(() =>
+            coroutineCommands = StartCoroutine(ExecuteCommands(() =>
             {
                 StopProgram();
             }));

@@ -5,7 +5,7 @@ using Aquaivy.Unity;
 namespace Renlelor.Town.Programs
 {
     /// <summary>
-    /// Checks Condition and completes if it is True.
+    /// Checks Condition and completes if it is True; else runs FuncCommands and checks again.
     /// </summary>
     public class RepeatUntilCommand : Command
     {
@@ -41,12 +41,12 @@ namespace Renlelor.Town.Programs
                     yield break;
                 }
                 bool completed = false;
-                // Nothing sets completed, so once the condition is not True the coroutine yields
-                // forever and ret never completes.
-                while (!completed)
+                GameManager.Instance.StartCoroutine(ProgramExecutor.ExecuteCommandsCoroutine(FuncCommands, () => completed = true));
+                do
                 {
                     yield return 1;
                 }
+                while (!completed);
             }
             while (conditionResult.Result != ResultType.True);
         }

@@ -14,7 +14,7 @@ namespace Renlelor.Town.Programs
         protected override void Start()
         {
             base.Start();
-            command = new RotateCommand(angle);
+            command = new RotateCommand(negation ? -angle : angle);
         }
 
         public void SetValue1(string value)

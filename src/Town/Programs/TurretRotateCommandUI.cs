@@ -14,7 +14,7 @@ namespace Renlelor.Town.Programs
         protected override void Start()
         {
             base.Start();
-            command = new TurretRotateCommand(angle);
+            command = new TurretRotateCommand(negation ? -angle : angle);
         }
 
         public void SetValue1(string value)
