@@ -396,9 +396,15 @@ namespace Tests
         }
 
         [Fact]
-        public void RepeatUntilRunsItsBodyUntilTheConditionIsTrue()
+        public void IfAndRepeatUntilRunTheirBodies()
         {
             App.Load(SceneName.Program);
+            var test = new IfCommand { Condition = new Probe { Result = ResultType.True } };
+            var then = new Probe();
+            test.FuncCommands.AddLast(then);
+            Assert.Equal(ExecutingState.Completed, test.ExecuteCommand().ExecutingState);
+            Assert.Equal(1, then.Runs);
+
             var condition = new Probe();
             var body = new Probe();
             var repeat = new RepeatUntilCommand { Condition = condition };

@@ -4,7 +4,7 @@ using Aquaivy.Unity;
 namespace Renlelor.Town.Programs
 {
     /// <summary>
-    /// Runs the condition and completes only when it is not True; FuncCommands never runs.
+    /// Runs the condition; when it is True, runs FuncCommands and completes after them.
     /// </summary>
     public class IfCommand : Command
     {
@@ -18,9 +18,11 @@ namespace Renlelor.Town.Programs
             var result = Condition.ExecuteCommand();
             if (result.Result != ResultType.True)
             {
-                // When the condition is True, ret stays Executing, so the executor waits on it
-                // every frame.
                 ret.ExecutingState = ExecutingState.Completed;
+            }
+            else
+            {
+                GameManager.Instance.StartCoroutine(ProgramExecutor.ExecuteCommandsCoroutine(FuncCommands, ret.Complete));
             }
             return ret;
         }
