@@ -17,8 +17,8 @@ namespace Renlelor.Common
             object rotationOrder = rotationOrderProperty.GetValue(transform, null);
             MethodInfo getLocalEulerAnglesMethod = transformType.GetMethod("GetLocalEulerAngles", BindingFlags.NonPublic | BindingFlags.Instance);
             string eulerAnglesStr = ((Vector3)getLocalEulerAnglesMethod.Invoke(transform, new object[] { rotationOrder })).ToString("R");
-            // Strips the parentheses from the Vector3 text before splitting on commas, e.g. "(0.0,
-            // 90.0, 0.0)" becomes "0.0, 90.0, 0.0".
+            // Strips the parentheses from the Vector3 text before splitting on commas, e.g. "(0,
+            // 90.5, 0)" becomes "0, 90.5, 0".
             eulerAnglesStr = eulerAnglesStr.Remove(0, 1);
             eulerAnglesStr = eulerAnglesStr.Remove(eulerAnglesStr.Length - 1, 1);
             string[] splitValue = eulerAnglesStr.Split(',');
