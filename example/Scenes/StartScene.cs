@@ -1,5 +1,5 @@
 using Aquaivy.Unity;
-using NameSpace_NewBehaviourScript;
+using NameSpace_SystemInfoPrinter;
 using NameSpace_VerificationCode;
 using Renlelor.Academy;
 using Renlelor.Common;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace NameSpace_NewBehaviourScript
+namespace NameSpace_SystemInfoPrinter
 {
     public class SystemInfoPrinter : MonoBehaviour
     {
