@@ -10,17 +10,17 @@ namespace Renlelor.Academy.Programs
 
         void Start()
         {
-            ProgramManager.ProgramStarted += Controller_ProgramStarted;
-            ProgramManager.ProgramStoped += Controller_ProgramStoped;
+            ProgramManager.ProgramStarted += ProgramManager_ProgramStarted;
+            ProgramManager.ProgramStoped += ProgramManager_ProgramStoped;
         }
 
-        private void Controller_ProgramStarted(object sender, EventArgs e)
+        private void ProgramManager_ProgramStarted(object sender, EventArgs e)
         {
             this.btnPlay.SetActive(false);
             this.btnStop.SetActive(true);
         }
 
-        private void Controller_ProgramStoped(object sender, EventArgs e)
+        private void ProgramManager_ProgramStoped(object sender, EventArgs e)
         {
             this.btnPlay.SetActive(true);
             this.btnStop.SetActive(false);
@@ -34,8 +34,8 @@ namespace Renlelor.Academy.Programs
 
         void OnDestroy()
         {
-            ProgramManager.ProgramStarted -= Controller_ProgramStarted;
-            ProgramManager.ProgramStoped -= Controller_ProgramStoped;
+            ProgramManager.ProgramStarted -= ProgramManager_ProgramStarted;
+            ProgramManager.ProgramStoped -= ProgramManager_ProgramStoped;
         }
     }
 }

@@ -20,11 +20,11 @@ namespace Renlelor.Town.Programs
         {
             base.Start();
             Instance = this;
-            ProgramManager.ProgramStarted += ProgramController_ProgramStarted;
-            ProgramManager.ProgramStoped += ProgramController_ProgramStoped;
+            ProgramManager.ProgramStarted += ProgramManager_ProgramStarted;
+            ProgramManager.ProgramStoped += ProgramManager_ProgramStoped;
         }
 
-        private void ProgramController_ProgramStarted(object sender, EventArgs e)
+        private void ProgramManager_ProgramStarted(object sender, EventArgs e)
         {
             codeCanvasGroup.interactable = false;
 
@@ -42,7 +42,7 @@ namespace Renlelor.Town.Programs
             });
         }
 
-        private void ProgramController_ProgramStoped(object sender, EventArgs e)
+        private void ProgramManager_ProgramStoped(object sender, EventArgs e)
         {
             codeCanvasGroup.interactable = true;
 
@@ -63,8 +63,8 @@ namespace Renlelor.Town.Programs
         protected override void OnDestroy()
         {
             base.OnDestroy();
-            ProgramManager.ProgramStarted -= ProgramController_ProgramStarted;
-            ProgramManager.ProgramStoped -= ProgramController_ProgramStoped;
+            ProgramManager.ProgramStarted -= ProgramManager_ProgramStarted;
+            ProgramManager.ProgramStoped -= ProgramManager_ProgramStoped;
         }
 
         public void ShowEditor()
