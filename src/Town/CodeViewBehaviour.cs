@@ -62,11 +62,10 @@ namespace Renlelor.Town
             commands = commands.OrderByDescending(o => o.transform.position.y).ToList();
             for (int i = 0; i < commands.Count; i++)
             {
-                var commandTransform = commands[i];
-                var commandPosition = commandTransform.transform.position;
+                var commandUI = commands[i];
                 // Tiles are stacked 110 apart: the third tile sits 220 below the anchor.
-                commandTransform.transform.position = new Vector3(firstCommandPosition.x, firstCommandPosition.y - command_height * i, firstCommandPosition.z);
-                commandTransform.transform.SetSiblingIndex(i);
+                commandUI.transform.position = new Vector3(firstCommandPosition.x, firstCommandPosition.y - command_height * i, firstCommandPosition.z);
+                commandUI.transform.SetSiblingIndex(i);
             }
         }
 
@@ -104,8 +103,6 @@ namespace Renlelor.Town
                 {
                     offset = command_height;
                 }
-
-                var commandSelfPosition = commandSelf.transform.position;
 
                 commandSelf.transform.position = new Vector3(firstCommandPosition.x, firstCommandPosition.y - command_height * i - indexOffset, firstCommandPosition.z);
             }

@@ -21,8 +21,7 @@ namespace Renlelor.Academy.Programs
             models = new ProgramExecutor[modelPlayerControllers.Length];
             for (int i = 0; i < modelPlayerControllers.Length; i++)
             {
-               var programExecutor = modelPlayerControllers[i].gameObject.AddComponent<ProgramExecutor>();
-                models[i] = programExecutor;
+                models[i] = modelPlayerControllers[i].gameObject.AddComponent<ProgramExecutor>();
             }
         }
 

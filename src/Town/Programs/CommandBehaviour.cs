@@ -122,8 +122,7 @@ namespace Renlelor.Town.Programs
             float rx = x / sx;
             float ry = y / sy;
 
-            var val = (rx >= 0.010f && rx < 0.073f) && (ry >= 0.050f && ry <= 0.812f);
-            return val;
+            return (rx >= 0.010f && rx < 0.073f) && (ry >= 0.050f && ry <= 0.812f);
         }
     }
 }

@@ -70,7 +70,7 @@ namespace Renlelor.Town.Programs
                 return;
             instanceCreated = true;
             int index = transform.GetSiblingIndex();
-            GameObject instance = Instantiate(gameObject, transform.parent, false) as GameObject;
+            GameObject instance = Instantiate(gameObject, transform.parent, false);
             // Places the copy in the slot the block leaves, keeping the palette order.
             instance.transform.SetSiblingIndex(index);
         }

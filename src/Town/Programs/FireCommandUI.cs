@@ -13,10 +13,7 @@ namespace Renlelor.Town.Programs
         protected override void Start()
         {
             base.Start();
-            command = new FireCommand();
-            var fireCommand = command as FireCommand;
-            fireCommand.Shell = shell;
-            fireCommand.Force = Force;
+            command = new FireCommand { Shell = shell, Force = Force };
         }
     }
 }

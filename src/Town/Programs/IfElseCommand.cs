@@ -24,7 +24,7 @@ namespace Renlelor.Town.Programs
         public override ExecuteResult ExecuteCommand()
         {
             var ret = new ExecuteResult();
-            var result = conditionCommand.ExecuteCommand();
+            conditionCommand.ExecuteCommand();
             // The result stays Executing, so the executor waits on this command every frame.
             return ret;
         }

@@ -13,8 +13,8 @@ namespace Renlelor.Town.Programs
         public CanvasGroup codeCanvasGroup;
         public CanvasGroup commandCanvasGroup;
 
-        [UnityEngine.SerializeField]
-        private UnityEngine.GameObject editor;
+        [SerializeField]
+        private GameObject editor;
 
         protected override void Start()
         {
@@ -28,9 +28,7 @@ namespace Renlelor.Town.Programs
         {
             codeCanvasGroup.interactable = false;
 
-            var from = 1f;
-            var to = 0f;
-            AddTween = TweenLite.To(from, to, 50f,
+            AddTween = TweenLite.To(1f, 0f, 50f,
             Quadratic.EaseIn,
             v =>
             {
@@ -46,9 +44,7 @@ namespace Renlelor.Town.Programs
         {
             codeCanvasGroup.interactable = true;
 
-            var from = 0f;
-            var to = 1f;
-            AddTween = TweenLite.To(from, to, 50f,
+            AddTween = TweenLite.To(0f, 1f, 50f,
             Quadratic.EaseIn,
             v =>
             {
