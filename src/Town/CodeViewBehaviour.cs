@@ -114,8 +114,8 @@ namespace Renlelor.Town
             // Insertion window: the dragged tile's y is between 27.5 and 165 below the base tile's
             // y.
             float y_epsilon = 27.5f;
-            // 140 is half the 280 tile width, so x must lie within the base tile's column.
-            float x_epsilon = 140;
+            // Half the tile width, so x must lie within the base tile's column.
+            float x_epsilon = command_width / 2;
 
             RectTransform t_base = baseui.GetComponent<RectTransform>();
             RectTransform t_command = newui.GetComponent<RectTransform>();
