@@ -56,8 +56,8 @@ namespace Renlelor.Academy.Programs
         void Load(string path)
         {
             path = PathEx.GetPathWithoutExtension(path);
-            var csv_string = Resources.Load<TextAsset>(path);
-            var missions = CSVSerializeUtil.CSVDeserialize<MissionItem>(csv_string.text);
+            var csv_asset = Resources.Load<TextAsset>(path);
+            var missions = CSVSerializeUtil.CSVDeserialize<MissionItem>(csv_asset.text);
             this.Mission = new Mission()
             {
                 Missions = missions.ToList(),
